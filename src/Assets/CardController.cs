@@ -1,6 +1,20 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
+public enum Hand
+{
+    na,
+    HighCard,
+    Pair,
+    TwoPair,
+    ThreeOfAKind,
+    Straight,
+    Flush,
+    FullHouse,
+    FourOfAKind,
+    StraightFlush,
+    RoyalFlush
+}
 
 public class CardController : MonoBehaviour
 {

@@ -1788,3 +1788,7 @@ public class BettingController : MonoBehaviour
     public bool blindsIncreaseThisRound;
 
 }
+
+public class SidePot
+{
+}

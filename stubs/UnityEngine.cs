@@ -10,7 +10,13 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        private string objectName;
+
+        public virtual string name
+        {
+            get { return objectName; }
+            set { objectName = value; }
+        }
 
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
@@ -100,6 +106,12 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject;
+
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
 
         public Transform transform
         {

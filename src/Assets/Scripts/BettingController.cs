@@ -1097,12 +1097,13 @@ public class BettingController : MonoBehaviour
     public IEnumerator CurrentPlayerTakeTurn() //random time between certain amount of seconds, then makes a decision
     {
         float timeBeforeDecision = UnityEngine.Random.Range(1.5f, 2.3f);
+        Player player = currentPlayer;
 
         buic.StartCountdownTimer();
 
         yield return new WaitForSeconds(timeBeforeDecision);
 
-        if (currentPlayer != gc.you && bettingShouldStop == false)
+        if (currentPlayer != gc.you && currentPlayer == player && bettingShouldStop == false)
         {
             aic.MakeDecision();
         }

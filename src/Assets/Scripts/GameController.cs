@@ -40,7 +40,7 @@ public class GameController : MonoBehaviour
         bc.bettingShouldStop = false;
         bc.splitPotwinners.Clear();
 
-        foreach (Player p in currentPlayers)
+        foreach (Player p in pc.allPlayers)
         {
             p.cards = new List<CardData>();
             p.cardGOs.Clear();

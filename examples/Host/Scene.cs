@@ -241,6 +241,12 @@ public static class Scene
     // A button's OnClick: the public handler of that name, with its number if it takes one.
     public static string Press(string handler, params int[] numbers)
     {
+        string buttonName = char.ToLower(handler[0]) + handler.Substring(1);
+        if (typeof(BettingUIController).GetField(buttonName)?.GetValue(Get<BettingUIController>()) is Button button
+            && !(button.interactable && button.gameObject.activeInHierarchy))
+        {
+            return buttonName + " can't be pressed now";
+        }
         foreach (MonoBehaviour controller in controllers)
         {
             MethodInfo method = controller.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public);

@@ -4,14 +4,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour
+    public class Text : Component
     {
         public string text = "";
         public Color color = Color.black;
         public int fontSize;
     }
 
-    public class Image : Behaviour
+    public class Image : Component
     {
         public Sprite sprite;
         public Color color = Color.white;
@@ -24,12 +24,12 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Behaviour
+    public class Button : Component
     {
         public bool interactable = true;
     }
 
-    public class Slider : Behaviour
+    public class Slider : Component
     {
         public SliderEvent onValueChanged = new SliderEvent();
         public bool interactable = true;

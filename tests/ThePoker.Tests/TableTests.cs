@@ -154,6 +154,32 @@ public class TableTests
     }
 
     [Fact]
+    public void J6_ATieAtShowdownSplitsThePot()
+    {
+        Play.NewGame(2);
+        GameController gc = Play.Gc;
+        BettingController bc = Play.Bc;
+        Assert.True(Play.PlayUntil(() => gc.river.Count == 1 && bc.playersInRound.Count > 1, 600));
+        gc.flop = Play.Cards((5, 3), (6, 2), (7, 0));
+        gc.turn = Play.Cards((8, 1));
+        gc.river = Play.Cards((9, 3));
+        for (int i = 0; i < gc.currentPlayers.Count; i++)
+        {
+            gc.currentPlayers[i].cards = Play.Cards((2, i % 4), (3, (i + 1) % 4));
+        }
+        List<Player> inHand = new List<Player>(bc.playersInRound);
+        Dictionary<Player, int> before = inHand.ToDictionary(p => p, p => p.money);
+
+        Assert.True(Play.PlayUntil(Play.HandOver, 120));
+        Engine.Run(1);
+
+        Assert.StartsWith("Split pot between", Play.Duic.winnerIsText.text);
+        Assert.Equal("straight", Play.Duic.winningHandText.text);
+        Assert.Equal(inHand, bc.splitPotwinners);
+        Assert.Single(inHand.Select(p => p.money - before[p]).Distinct());
+    }
+
+    [Fact]
     public void J7_WhenEveryoneElseFoldsTheLastPlayerWinsThePot()
     {
         Play.NewGame(2);
@@ -200,6 +226,7 @@ public class TableTests
         Player busted = gc.currentPlayers.First(p => p != gc.you && p != Play.Bc.winner);
         Play.Bc.winner.money += busted.money;
         busted.money = 0;
+        Play.Bc.splitPotwinners.Add(busted);
 
         Scene.Press("WinnerInfoPanelNewRoundButton");
         Assert.True(Play.Until(() => Play.Bc.blindsPosted, 10));
@@ -208,6 +235,7 @@ public class TableTests
         Assert.DoesNotContain(busted, gc.currentPlayers);
         Assert.Equal(5, gc.otherPlayers.Count);
         Assert.Empty(busted.cards);
+        Assert.Empty(Play.Bc.splitPotwinners);
         Assert.Equal(1, Scene.Get<PlayerController>().dealer);
         Assert.Equal(Play.Duic.oneDealerChipPos.position, Play.Duic.dealerChip.position);
         Assert.Empty(gc.flop);

@@ -57,6 +57,18 @@ public static class Scene
         ("Vic", "the Bluffer", "Las Vegas", 52), ("Nina", "Lady Luck", "Monaco", 45)
     };
 
+    // Where the scene's button for a handler stands: it can be pressed only while it is shown.
+    static readonly Dictionary<string, string> buttonOf = new Dictionary<string, string>
+    {
+        ["CheckButton"] = "BettingUIController.checkButton", ["CallButton"] = "BettingUIController.callButton",
+        ["FoldButton"] = "BettingUIController.foldButton", ["RaiseButton"] = "BettingUIController.raiseButton",
+        ["TurnSliderOn"] = "BettingUIController.raiseButton", ["BetSliderAllInButton"] = "BettingUIController.allInButton",
+        ["BetSliderPotButton"] = "BettingUIController.potButton", ["BetSliderThirdPotButton"] = "BettingUIController.thirdButton",
+        ["BetSliderMinBetButton"] = "BettingUIController.minButton", ["BetSliderOKButton"] = "BettingUIController.sliderWindow",
+        ["BetSliderBackButton"] = "BettingUIController.sliderWindow", ["WinnerInfoPanelNewRoundButton"] = "DealingUIController.WinningInfoPanel"
+    };
+
+    static Dictionary<string, object> made;
     static int placed;
 
     public static void Load()
@@ -74,7 +86,7 @@ public static class Scene
     {
         placed = 0;
         controllers.Clear();
-        Dictionary<string, object> made = new Dictionary<string, object>();
+        made = new Dictionary<string, object>();
 
         GameObject prefabs = new GameObject("prefabs");
         prefabs.SetActive(false);
@@ -204,7 +216,7 @@ public static class Scene
         return type == typeof(CardPrefabScript) ? go.GetComponent<CardPrefabScript>() : Add(go, type);
     }
 
-    // What a player sees: the texts, the cards on the table and the buttons that can be pressed.
+    // What a player sees: the texts, the cards on the table, the buttons that can be pressed and the screens shown.
     public static string Look()
     {
         StringBuilder screen = new StringBuilder();
@@ -217,6 +229,7 @@ public static class Scene
         screen.AppendLine("cards: " + string.Join(", ", cards));
         IEnumerable<string> buttons = Object.FindObjectsOfType<Button>().Where(b => b.interactable).Select(b => b.name);
         screen.AppendLine("buttons: " + string.Join(", ", buttons));
+        screen.AppendLine("screens: " + string.Join(", ", hiddenAtStart.Where(key => Transform(made[key]).gameObject.activeInHierarchy).Select(key => key.Split('.')[1])));
         return screen.ToString();
     }
 
@@ -241,11 +254,10 @@ public static class Scene
     // A button's OnClick: the public handler of that name, with its number if it takes one.
     public static string Press(string handler, params int[] numbers)
     {
-        string buttonName = char.ToLower(handler[0]) + handler.Substring(1);
-        if (typeof(BettingUIController).GetField(buttonName)?.GetValue(Get<BettingUIController>()) is Button button
-            && !(button.interactable && button.gameObject.activeInHierarchy))
+        if (buttonOf.TryGetValue(handler, out string key) && !(Transform(made[key]).gameObject.activeInHierarchy
+            && (!(made[key] is Button button) || button.interactable)))
         {
-            return buttonName + " can't be pressed now";
+            return handler + " can't be pressed now";
         }
         foreach (MonoBehaviour controller in controllers)
         {

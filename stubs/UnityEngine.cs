@@ -21,7 +21,6 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Transform parent)
         {
             GameObject copy = Engine.Clone(original, parent);
-            copy.transform.localPosition = original.transform.localPosition;
             Engine.Awake(copy.GetComponentsInChildren<MonoBehaviour>());
             return copy;
         }

@@ -65,7 +65,8 @@ public static class Scene
         ["TurnSliderOn"] = "BettingUIController.raiseButton", ["BetSliderAllInButton"] = "BettingUIController.allInButton",
         ["BetSliderPotButton"] = "BettingUIController.potButton", ["BetSliderThirdPotButton"] = "BettingUIController.thirdButton",
         ["BetSliderMinBetButton"] = "BettingUIController.minButton", ["BetSliderOKButton"] = "BettingUIController.sliderWindow",
-        ["BetSliderBackButton"] = "BettingUIController.sliderWindow", ["WinnerInfoPanelNewRoundButton"] = "DealingUIController.WinningInfoPanel"
+        ["BetSliderBackButton"] = "BettingUIController.sliderWindow", ["WinnerInfoPanelNewRoundButton"] = "DealingUIController.WinningInfoPanel",
+        ["AllInWinnerInfoPanelNewRoundButton"] = "DealingUIController.allInWinningInfoPanel"
     };
 
     static Dictionary<string, object> made;
@@ -229,8 +230,17 @@ public static class Scene
         screen.AppendLine("cards: " + string.Join(", ", cards));
         IEnumerable<string> buttons = Object.FindObjectsOfType<Button>().Where(b => b.interactable).Select(b => b.name);
         screen.AppendLine("buttons: " + string.Join(", ", buttons));
-        screen.AppendLine("screens: " + string.Join(", ", hiddenAtStart.Where(key => Transform(made[key]).gameObject.activeInHierarchy).Select(key => key.Split('.')[1])));
+        IEnumerable<string> screens = hiddenAtStart.Append("DealingUIController.allInWinningInfoPanel").Where(Shown);
+        screen.AppendLine("screens: " + string.Join(", ", screens.Select(key => key.Split('.')[1])));
         return screen.ToString();
+    }
+
+    // Shown while active; the all-in panel, which is never switched off, while it stands on screen.
+    static bool Shown(string key)
+    {
+        Transform t = Transform(made[key]);
+        return t.gameObject.activeInHierarchy && (!(made[key] is Button button) || button.interactable)
+            && (key != "DealingUIController.allInWinningInfoPanel" || t.position.Equals(Get<DealingUIController>().winningInfoPanelOnscreenPos.position));
     }
 
     static bool InCard(Transform t)
@@ -254,8 +264,7 @@ public static class Scene
     // A button's OnClick: the public handler of that name, with its number if it takes one.
     public static string Press(string handler, params int[] numbers)
     {
-        if (buttonOf.TryGetValue(handler, out string key) && !(Transform(made[key]).gameObject.activeInHierarchy
-            && (!(made[key] is Button button) || button.interactable)))
+        if (buttonOf.TryGetValue(handler, out string key) && !Shown(key))
         {
             return handler + " can't be pressed now";
         }

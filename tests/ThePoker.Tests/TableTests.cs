@@ -218,6 +218,34 @@ public class TableTests
     }
 
     [Fact]
+    public void J8_HeadsUpACallAllInForLessEndsTheBettingOnce()
+    {
+        Play.NewGame(6);
+        GameController gc = Play.Gc;
+        Assert.True(Play.PlayUntil(Play.HandOver, 600));
+        Player other = gc.otherPlayers[0];
+        foreach (Player p in gc.otherPlayers)
+        {
+            gc.you.money += p.money;
+            p.money = 0;
+        }
+        other.money = 40;
+        gc.you.money -= 40;
+        Scene.Press(Play.WinnerPanelOn() ? "WinnerInfoPanelNewRoundButton" : "AllInWinnerInfoPanelNewRoundButton");
+        Assert.True(Play.Until(Play.YourTurn, 30));
+        Scene.Press("RaiseButton");
+        Assert.True(Play.Until(() => other.allIn && Play.YourTurn(), 10));
+        Scene.Press("CallButton");
+
+        Assert.True(Play.Until(Play.HandOver, 30));
+        Engine.Run(3);
+        Assert.Equal(5, gc.flop.Count + gc.turn.Count + gc.river.Count);
+        Assert.Equal(80, other.money);
+        Assert.Equal(6000, gc.you.money + other.money);
+        Assert.Equal("$10 left in pot. " + gc.you.playerName + " gets their money back.", Play.Buic.moneyBackDetails.text);
+    }
+
+    [Fact]
     public void J9_NextHandMovesTheDealerAndTakesOutPlayersWithNoMoney()
     {
         Play.NewGame(2);

@@ -451,7 +451,7 @@ public class BettingController : MonoBehaviour
             Bet(currentBetSize - betAmtDict[currentPlayer]);
             bettingCompleteDict[currentPlayer] = true;
 
-            if (CheckIfBettingDone())
+            if (CheckIfBettingDone() && !bettingFinished)
             {
                 FinishBetting();
             }

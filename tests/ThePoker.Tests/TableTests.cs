@@ -250,6 +250,10 @@ public class TableTests
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
+        DealingUIController duic = Play.Duic;
+        Transform[][] seats = { duic.youPos, duic.oppOnePos, duic.oppTwoPos, duic.oppThreePos, duic.oppFourPos, duic.oppFivePos };
+        Transform[] chips = { duic.youDealerChipPos, duic.oneDealerChipPos, duic.twoDealerChipPos, duic.threeDealerChipPos, duic.fourDealerChipPos, duic.fiveDealerChipPos };
+        List<Player> seated = gc.currentPlayers.ToList();
         Assert.True(Play.PlayUntil(Play.HandOver, 600));
         Player busted = gc.currentPlayers.First(p => p != gc.you && p != Play.Bc.winner);
         Play.Bc.winner.money += busted.money;
@@ -265,7 +269,8 @@ public class TableTests
         Assert.Empty(busted.cards);
         Assert.Empty(Play.Bc.splitPotwinners);
         Assert.Equal(1, Scene.Get<PlayerController>().dealer);
-        Assert.Equal(Play.Duic.oneDealerChipPos.position, Play.Duic.dealerChip.position);
+        Assert.Equal(chips[seated.IndexOf(gc.currentPlayers[1])].position, duic.dealerChip.position);
+        Assert.All(gc.currentPlayers, p => Assert.Equal(seats[seated.IndexOf(p)].Select(t => t.position), p.cardGOs.Select(c => c.transform.position)));
         Assert.Empty(gc.flop);
         Assert.All(gc.currentPlayers, p => Assert.Equal(2, p.cards.Count));
         Assert.Equal(10, Play.Bc.betAmtDict[gc.currentPlayers[2]]);

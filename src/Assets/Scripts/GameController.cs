@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -133,6 +134,8 @@ public class GameController : MonoBehaviour
                 p.outOfGame = true;
             }
         }
+        duic.allPositions = duic.allPositions.Where((seat, i) => !currentPlayers[i].outOfGame).ToList();
+        duic.dealerChipPositions = duic.dealerChipPositions.Where((seat, i) => !currentPlayers[i].outOfGame).ToArray();
         currentPlayers.RemoveAll(p => p.outOfGame);
 
         if (you.outOfGame)

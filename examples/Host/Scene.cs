@@ -70,6 +70,7 @@ public static class Scene
     };
 
     static Dictionary<string, object> made;
+    static Dictionary<Transform, Vector3> home;
     static int placed;
 
     public static void Load()
@@ -143,6 +144,10 @@ public static class Scene
         {
             Transform(made[key]).gameObject.SetActive(false);
         }
+        // The menu's options panel and the all-in panel go off screen to where the game's options panel and the winner panel start.
+        Transform(made["OptionsController.mMOptionsPanel"]).position = Transform(made["OptionsController.optionsPanel"]).position;
+        Transform(made["DealingUIController.allInWinningInfoPanel"]).position = Transform(made["DealingUIController.WinningInfoPanel"]).position;
+        home = made.Values.Where(m => !(m is Sprite)).Select(Transform).ToDictionary(t => t, t => t.position);
 
         BettingUIController buic = Get<BettingUIController>();
         buic.countdownAmt = 30;
@@ -217,7 +222,8 @@ public static class Scene
         return type == typeof(CardPrefabScript) ? go.GetComponent<CardPrefabScript>() : Add(go, type);
     }
 
-    // What a player sees: the texts, the cards on the table, the buttons that can be pressed and the screens shown.
+    // What a player sees: the texts, the cards and their places, the buttons that can be pressed, the screens shown
+    // and what the game has moved onto a place of the scene.
     public static string Look()
     {
         StringBuilder screen = new StringBuilder();
@@ -226,13 +232,30 @@ public static class Scene
             screen.AppendLine(Label(text.transform) + ": " + text.text.Replace("\n", " "));
         }
         IEnumerable<string> cards = Object.FindObjectsOfType<CardPrefabScript>()
-            .Select(c => c.cardBack.activeSelf ? "face down" : c.number.text + " " + c.suit.sprite?.name);
+            .Select(c => (PlaceAt(c.transform, c.transform.position) ?? c.name) + " " + (c.cardBack.activeSelf ? "face down" : c.number.text + " " + c.suit.sprite?.name));
         screen.AppendLine("cards: " + string.Join(", ", cards));
         IEnumerable<string> buttons = Object.FindObjectsOfType<Button>().Where(b => b.interactable).Select(b => b.name);
         screen.AppendLine("buttons: " + string.Join(", ", buttons));
-        IEnumerable<string> screens = hiddenAtStart.Append("DealingUIController.allInWinningInfoPanel").Where(Shown);
+        IEnumerable<string> screens = hiddenAtStart.Where(Shown);
         screen.AppendLine("screens: " + string.Join(", ", screens.Select(key => key.Split('.')[1])));
+        // What the game moves, itself or through its parent; what stands inside a panel moves with the panel.
+        List<string> onScreen = new List<string>();
+        foreach (Transform t in home.Keys.Where(t => t.gameObject.activeInHierarchy && t.parent.parent == null && !t.position.Equals(home[t])))
+        {
+            string place = PlaceAt(t, t.position) ?? PlaceAt(t, t.parent.position);
+            if (place != null)
+            {
+                onScreen.Add(t.name + " at " + place);
+            }
+        }
+        screen.AppendLine("on screen: " + string.Join(", ", onScreen));
         return screen.ToString();
+    }
+
+    // The object of the scene that stands at its own starting position there: a place the game moves things onto.
+    static string PlaceAt(Transform self, Vector3 position)
+    {
+        return home.Keys.FirstOrDefault(p => p != self && p.gameObject.activeInHierarchy && p.position.Equals(position) && home[p].Equals(position))?.name;
     }
 
     // Shown while active; the all-in panel, which is never switched off, while it stands on screen.

@@ -280,6 +280,28 @@ public class TableTests
     }
 
     [Fact]
+    public void J9_WhenAPlayerBeforeTheDealerIsOutTheButtonMovesToTheNextPlayer()
+    {
+        Play.NewGame(1);
+        GameController gc = Play.Gc;
+        PlayerController pc = Scene.Get<PlayerController>();
+        List<Player> seated = gc.currentPlayers.ToList();
+        for (int hand = 0; hand < 3; hand++)
+        {
+            Assert.True(Play.PlayUntil(Play.HandOver, 600));
+            if (hand == 2)
+            {
+                seated[2].money += seated[1].money;
+                seated[1].money = 0;
+            }
+            Scene.Press(Play.WinnerPanelOn() ? "WinnerInfoPanelNewRoundButton" : "AllInWinnerInfoPanelNewRoundButton");
+            Assert.True(Play.Until(() => Play.Bc.blindsPosted && !Play.HandOver(), 10));
+        }
+        Assert.DoesNotContain(seated[1], gc.currentPlayers);
+        Assert.Same(seated[3], gc.currentPlayers[pc.dealer]);
+    }
+
+    [Fact]
     public void J10_GameOverShowsTheWinnerOrTheLoserScreen()
     {
         Play.NewGame(2);

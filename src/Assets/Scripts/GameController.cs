@@ -134,6 +134,7 @@ public class GameController : MonoBehaviour
                 p.outOfGame = true;
             }
         }
+        pc.dealer -= currentPlayers.Take(pc.dealer + 1).Count(p => p.outOfGame);
         duic.allPositions = duic.allPositions.Where((seat, i) => !currentPlayers[i].outOfGame).ToList();
         duic.dealerChipPositions = duic.dealerChipPositions.Where((seat, i) => !currentPlayers[i].outOfGame).ToArray();
         currentPlayers.RemoveAll(p => p.outOfGame);

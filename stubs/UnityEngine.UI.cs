@@ -80,6 +80,11 @@ namespace UnityEngine.UI
                 listeners.Add(call);
             }
 
+            public void RemoveAllListeners()
+            {
+                listeners.Clear();
+            }
+
             public void Invoke(float value)
             {
                 foreach (Action<float> call in listeners.ToArray())

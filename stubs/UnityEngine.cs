@@ -502,6 +502,16 @@ namespace UnityEngine
         {
             return (float)Math.Round(f);
         }
+
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
+
+        public static int Clamp(int value, int min, int max)
+        {
+            return Math.Clamp(value, min, max);
+        }
     }
 
     public struct Vector3

@@ -442,7 +442,7 @@ public class BettingController : MonoBehaviour
     //Call
     public void Call()
     {
-        if (currentPlayer.money <= currentBetSize) // if cant call amount, go all in.
+        if (currentPlayer.money <= currentBetSize - betAmtDict[currentPlayer]) // if cant call amount, go all in.
         {
             AllIn();
         }
@@ -550,6 +550,7 @@ public class BettingController : MonoBehaviour
 
         if(allInGonePlayer == 1 && playersInRound.Count == 0)
         {
+            bettingFinished = true;
             StartCoroutine(EveryoneFoldedToAllIn(playersAtAllInAtEnd[0]));
             return; 
         }
@@ -688,7 +689,15 @@ public class BettingController : MonoBehaviour
 
     public void RaiseButton()
     {
-        Bet(currentBetSize + minimunBet);
+        int raise = currentBetSize + minimunBet - betAmtDict[currentPlayer];
+        if (raise >= currentPlayer.money)
+        {
+            AllIn();
+        }
+        else
+        {
+            Bet(raise);
+        }
         UpdateBettingCompleteDict();
 
         if (!bettingFinished)
@@ -944,23 +953,27 @@ public class BettingController : MonoBehaviour
     public void PayOutSplitPot()
     {
         int splitPotAmt = Mathf.RoundToInt(pot / splitPotwinners.Count); //how much money each winner gets back
+        int oddChips = pot % splitPotwinners.Count; //the first winner takes what does not divide
 
         foreach (Player p in splitPotwinners)
         {
-            StartCoroutine(WinSplitPotAmt(splitPotAmt, p));
-            pot -= splitPotAmt;
+            StartCoroutine(WinSplitPotAmt(splitPotAmt + oddChips, p));
+            pot -= splitPotAmt + oddChips;
+            oddChips = 0;
             potAmt.text = "$ " + pot.ToString("n0");
         }
     }
     public void PayOutSidePotSplitPot(int sidepot)
     {
         int splitPotAmt = Mathf.RoundToInt(sidepot / splitPotwinners.Count); //how much money each winner gets back
+        int oddChips = sidepot % splitPotwinners.Count; //the first winner takes what does not divide
 
         potAmt.text = "$ " + pot.ToString("n0");
 
         foreach (Player p in splitPotwinners)
         {
-            StartCoroutine(WinSplitPotAmt(splitPotAmt, p));
+            StartCoroutine(WinSplitPotAmt(splitPotAmt + oddChips, p));
+            oddChips = 0;
         }
     }
 
@@ -1232,6 +1245,10 @@ public class BettingController : MonoBehaviour
 
         int mainPotAmt = 0;
         mainPotAmt = sortedPlayersAtEnd[0].moneyAtStartOfHand * playersAtEnd.Count;
+        foreach (Player p in gc.currentPlayers.Except(playersAtEnd)) //what those who folded put in
+        {
+            mainPotAmt += Mathf.Min(p.moneyAtStartOfHand - p.money, sortedPlayersAtEnd[0].moneyAtStartOfHand);
+        }
 
         yield return new WaitForSeconds(1);
 
@@ -1369,6 +1386,10 @@ public class BettingController : MonoBehaviour
                 else
                 {
                     sidePotAmt = newBetAmt * sortedPlayersAtEnd.Count;
+                    foreach (Player p in gc.currentPlayers.Except(playersAtEnd))
+                    {
+                        sidePotAmt += Mathf.Clamp(p.moneyAtStartOfHand - p.money - lastBetAmt, 0, newBetAmt);
+                    }
                 }
 
                 sidePotCounter++;

@@ -153,13 +153,14 @@ public class BettingUIController : MonoBehaviour
         slider.interactable = true;
         minButton.transform.gameObject.SetActive(true);
 
+        slider.onValueChanged.RemoveAllListeners();
         slider.onValueChanged.AddListener((float a) =>
         {
             ValueChangeCheck();
         });
 
         slider.maxValue = bc.currentPlayer.money;
-        slider.minValue = bc.currentBetSize + bc.minimunBet;
+        slider.minValue = bc.currentBetSize + bc.minimunBet - bc.betAmtDict[bc.currentPlayer];
         slider.value = slider.minValue;
 
         if (bc.currentPlayer.money <= slider.minValue)

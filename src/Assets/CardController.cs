@@ -1131,7 +1131,7 @@ public class CardController : MonoBehaviour
 
             if (noList[i][0] == 1 && noList[i][1] == 10 && noList[i][2] == 11 && noList[i][3] == 12 && noList[i][4] == 13)
             {
-                straights.Add(noList[i][0]);
+                straights.Add(14); //the ace is high here
                 straights.Add(noList[i][1]);
                 straights.Add(noList[i][2]);
                 straights.Add(noList[i][3]);
@@ -2196,7 +2196,7 @@ public class CardController : MonoBehaviour
 
                             if (item.hand == Hand.Straight)
                             {
-                                if (currentPlayers[0] == highestStraightStrHand[0])
+                                if (currentPlayers[0] == highestStraightStrHand[0] && currentPlayers[4] == highestStraightStrHand[highestStraightStrHand.Count - 1])
                                 {
                                     if (!splitPotWinners.Contains(item))
                                     {

@@ -194,7 +194,7 @@ public class OutCalculator : MonoBehaviour
                     {
                         List<int> newnewnumbers = new List<int>(newnumbers);
                         newnewnumbers.RemoveAt(j);
-                        if (newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 2 == newnewnumbers[3] || newnewnumbers[0] + 2 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 1 == newnewnumbers[3] || newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[2] + 1 == newnewnumbers[3] && newnewnumbers[1] + 2 == newnewnumbers[2] || newnumbers[0] == 1 && newnumbers[1] == 2 && newnumbers[2] == 3 && newnumbers[3] == 4 || newnumbers[0] == 11 && newnumbers[1] == 12 && newnumbers[2] == 13 && newnumbers[3] == 14 && playerHand[0] > boardNumbers[boardNumbers.Count - 1] && playerHand[1] > boardNumbers[boardNumbers.Count - 1])
+                        if ((newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 2 == newnewnumbers[3] || newnewnumbers[0] + 2 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 1 == newnewnumbers[3] || newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[2] + 1 == newnewnumbers[3] && newnewnumbers[1] + 2 == newnewnumbers[2] || newnumbers[0] == 1 && newnumbers[1] == 2 && newnumbers[2] == 3 && newnumbers[3] == 4 || newnumbers[0] == 11 && newnumbers[1] == 12 && newnumbers[2] == 13 && newnumbers[3] == 14) && playerHand[0] > boardNumbers[boardNumbers.Count - 1] && playerHand[1] > boardNumbers[boardNumbers.Count - 1])
                         { completeInsideStraight = true; }
                     }
                 }
@@ -260,7 +260,7 @@ public class OutCalculator : MonoBehaviour
                     {
                         List<int> newnewnumbers = new List<int>(newnumbers);
                         newnewnumbers.RemoveAt(j);
-                        if (newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 2 == newnewnumbers[3] || newnewnumbers[0] + 2 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 1 == newnewnumbers[3] || newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[2] + 1 == newnewnumbers[3] && newnewnumbers[1] + 2 == newnewnumbers[2] || newnumbers[0] == 1 && newnumbers[1] == 2 && newnumbers[2] == 3 && newnumbers[3] == 4 || newnumbers[0] == 11 && newnumbers[1] == 12 && newnumbers[2] == 13 && newnumbers[3] == 14 && playerHand[0] > boardNumbers[boardNumbers.Count - 1] && playerHand[1] > boardNumbers[boardNumbers.Count - 1])
+                        if ((newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 2 == newnewnumbers[3] || newnewnumbers[0] + 2 == newnewnumbers[1] && newnewnumbers[1] + 1 == newnewnumbers[2] && newnewnumbers[2] + 1 == newnewnumbers[3] || newnewnumbers[0] + 1 == newnewnumbers[1] && newnewnumbers[2] + 1 == newnewnumbers[3] && newnewnumbers[1] + 2 == newnewnumbers[2] || newnumbers[0] == 1 && newnumbers[1] == 2 && newnumbers[2] == 3 && newnumbers[3] == 4 || newnumbers[0] == 11 && newnumbers[1] == 12 && newnumbers[2] == 13 && newnumbers[3] == 14) && playerHand[0] > boardNumbers[boardNumbers.Count - 1] && playerHand[1] > boardNumbers[boardNumbers.Count - 1])
                         { bestOut = Outs.insideStraightTwoOvercards;
                             int outsout = noOfOutsDict[bestOut];
                             bc.currentPlayer.currentOuts = bestOut;
@@ -441,7 +441,7 @@ public class OutCalculator : MonoBehaviour
             bc.currentPlayer.currentOuts = bestOut;
             return outsout;
         }
-        if (playerHand[0] == playerHand[1] && !boardNumbers.Contains(playerCards[0].number) )
+        if (playerHand[0] == playerHand[1] && !boardNumbers.Contains(playerHand[0]) )
         {
             bestOut = Outs.pocketPairToSet;
             int outsout = noOfOutsDict[bestOut];
@@ -451,6 +451,7 @@ public class OutCalculator : MonoBehaviour
         if (bc.currentPlayer.hand == Hand.TwoPair)
         {
             bestOut = Outs.twoPairToFullHouse;
+            bc.currentPlayer.currentOuts = bestOut;
             return 4;
         }
         return 0;

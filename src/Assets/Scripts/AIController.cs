@@ -470,7 +470,7 @@ public class AIController : MonoBehaviour
         }
         sortedFlopCards.Sort();
 
-       if (bc.currentPlayer.cards[0].number > sortedFlopCards[sortedFlopCards.Count - 1] || bc.currentPlayer.cards[1].number > sortedFlopCards[sortedFlopCards.Count - 1])
+       if (bc.currentPlayer.cards[0].number > sortedFlopCards[sortedFlopCards.Count - 1] || bc.currentPlayer.cards[1].number > sortedFlopCards[sortedFlopCards.Count - 1] || (bc.currentPlayer.cards.Exists(c => c.number == 1) && !sortedFlopCards.Contains(14)))
         {
             canReachFlush = true;
         }
@@ -938,11 +938,12 @@ public class AIController : MonoBehaviour
         List<int> playerHandCards = new List<int>();
         foreach (CardData card in bc.currentPlayer.cards)
         {
+            int x = card.number;
             if (card.number == 1)
             {
-                card.number = 14;
+                x = 14;
             }
-            playerHandCards.Add(card.number);
+            playerHandCards.Add(x);
         }
 
         if (((playerHandCards[0] == playerHandCards[1]) && (playerHandCards[0] > sortedFlopCards[sortedFlopCards.Count-1]) && (sortedFlopCards[sortedFlopCards.Count - 1] == sortedFlopCards[sortedFlopCards.Count-2])) //pocket overpair to two pair
@@ -1016,7 +1017,6 @@ public class AIController : MonoBehaviour
                 if (checkHighCard >= bc.currentPlayer.money)
                 {
                     bc.AllIn();
-                    NextPerson();
                 }
                 else
                 {
@@ -1105,7 +1105,7 @@ public class AIController : MonoBehaviour
             //Betting on draw ?
             int betCheck = (Random.Range(0, 9));
 
-            if (bc.currentPlayer.raisedPreflop == true && bc.currentPlayer.playerType != PlayerType.Reserved || (bc.currentPlayer.raisedPreflop == true && bc.currentPlayer.playerType == PlayerType.Reserved && betCheck > 5) || betCheck == 9)
+            if (bc.currentPlayer.raisedPreflop == true && bc.currentPlayer.playerType != PlayerType.Reserved || (bc.currentPlayer.raisedPreflop == true && bc.currentPlayer.playerType == PlayerType.Reserved && betCheck > 5) || betCheck == 8)
             {
                 int betSize = bc.currentBetSize + Random.Range(3, 5) * bc.bigBlind;
 

@@ -124,9 +124,9 @@ public class PlayerController : MonoBehaviour
     {
         List<Image> temp = new List<Image>();
 
-        for (int i = 0; i < imagesList.Count; i++)
+        for (int i = 0; i < images.Length; i++)
         {
-            temp.Add(imagesList[(dealerNo + i) % imagesList.Count]);
+            temp.Add(images[(dealerNo + i) % images.Length]);
         }
         return temp;
     }

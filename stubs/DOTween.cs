@@ -29,6 +29,11 @@ namespace DG.Tweening
         {
             return this;
         }
+
+        public Tweener SetDelay(float delay)
+        {
+            return this;
+        }
     }
 
     public static class ShortcutExtensions

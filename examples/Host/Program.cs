@@ -26,13 +26,17 @@ public static class Program
             {
                 continue;
             }
-            if (words[0] == "wait" && words.Length == 2)
+            if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             {
-                Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                Engine.Run(seconds);
             }
             else if (words[0] == "look")
             {
                 Console.Write(Scene.Look());
+            }
+            else if (!words.Skip(1).All(word => int.TryParse(word, out _)))
+            {
+                Console.WriteLine("not a number: " + line);
             }
             else
             {

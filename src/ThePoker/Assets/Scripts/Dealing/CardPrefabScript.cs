@@ -38,7 +38,7 @@ public class CardPrefabScript : MonoBehaviour
     {
         card.transform.DORotate(new Vector3(0, 0, 0), 0.5f);
         card.transform.DOScale(new Vector3(endsize + 1f, endsize + 1f, endsize + 1f), 0.25f);
-        card.transform.DOScale(new Vector3(endsize, endsize, endsize), 0.25f);
+        card.transform.DOScale(new Vector3(endsize, endsize, endsize), 0.25f).SetDelay(0.25f);
     }
 
 

@@ -479,6 +479,8 @@ public class DealingUIController : MonoBehaviour
             SetupCard(pl[0].cardsinBestHand[2], card3);
             SetupCard(pl[0].cardsinBestHand[3], card4);
             SetupCard(pl[0].cardsinBestHand[4], card5);
+            cardsBg.SetActive(true);
+            handTextBg.SetActive(true);
         }
         WinningInfoPanel.transform.DOMove(winningInfoPanelOnscreenPos.position, 0.5f).SetEase(Ease.OutCubic);
     }

@@ -39,6 +39,9 @@ public class RuleTests
         Player twoPair = Holding(cc, Play.Cards((12, Spades), (12, Hearts), (11, Clubs), (11, Diamonds), (3, Spades), (3, Hearts), (13, Clubs)));
         Assert.Equal(Hand.TwoPair, twoPair.hand);
         Assert.Equal(new[] { 11, 11, 12, 12, 13 }, twoPair.cardsinBestHand.Select(c => c.number).OrderBy(n => n));
+
+        Player aceHigh = Holding(cc, Play.Cards((1, Hearts), (10, Hearts), (11, Clubs), (12, Spades), (13, Diamonds), (9, Spades), (2, Clubs)));
+        Assert.Equal(new[] { 1, 10, 11, 12, 13 }, aceHigh.cardsinBestHand.Select(c => c.number).OrderBy(n => n));
     }
 
     [Fact]
@@ -66,6 +69,19 @@ public class RuleTests
         cc.AndTheWinnerIsBetter(new List<Player> { first, second });
         Assert.True(cc.splitPot);
         Assert.Equal(new[] { first, second }, bc.splitPotwinners);
+
+        List<CardData> broadway = Play.Cards((10, Clubs), (11, Diamonds), (12, Spades), (13, Hearts), (2, Clubs));
+        Player aceHigh = Holding(cc, Play.Cards((1, Spades), (3, Diamonds)).Concat(broadway).ToList());
+        Player kingHigh = Holding(cc, Play.Cards((9, Spades), (4, Diamonds)).Concat(broadway).ToList());
+        cc.AndTheWinnerIsBetter(new List<Player> { aceHigh, kingHigh });
+        Assert.False(cc.splitPot);
+        Assert.Same(aceHigh, bc.winner);
+
+        Player otherAce = Holding(cc, Play.Cards((1, Hearts), (4, Spades)).Concat(broadway).ToList());
+        bc.splitPotwinners.Clear();
+        cc.AndTheWinnerIsBetter(new List<Player> { aceHigh, kingHigh, otherAce });
+        Assert.True(cc.splitPot);
+        Assert.Equal(new[] { aceHigh, otherAce }, bc.splitPotwinners);
     }
 
     [Fact]
@@ -100,6 +116,13 @@ public class RuleTests
         cc.GetBestHand(p.cards.Concat(Play.Gc.flop).ToList(), p);
         Assert.Equal(8, oc.CalculateOuts());
         Assert.Equal(Outs.openEndedStraightDraw, p.currentOuts);
+
+        p.cards = Play.Cards((5, Spades), (13, Diamonds));
+        Play.Gc.flop = Play.Cards((6, Hearts), (8, Clubs), (2, Spades));
+        Play.Gc.turn = Play.Cards((9, Diamonds));
+        cc.GetBestHand(p.cards.Concat(Play.Gc.flop).Concat(Play.Gc.turn).ToList(), p);
+        Assert.Equal(4, oc.CalculateOuts());
+        Assert.Equal(Outs.insideStraightDraw, p.currentOuts);
     }
 
     [Fact]
@@ -120,7 +143,9 @@ public class RuleTests
         foreach (Player p in gc.currentPlayers.Skip(3))
         {
             p.allIn = false;
+            p.moneyAtStartOfHand = p.money;
         }
+        gc.currentPlayers[3].moneyAtStartOfHand += 400;
         gc.flop = Play.Cards((2, Clubs), (7, Diamonds), (9, Spades));
         gc.turn = Play.Cards((11, Hearts));
         gc.river = Play.Cards((4, Clubs));
@@ -135,16 +160,16 @@ public class RuleTests
             bc.betAmtDict[p] = 0;
         }
         bc.playersInRound.Clear();
-        bc.pot = 1500;
+        bc.pot = 1900;
         bc.bettingRound = 4;
 
         bc.StartCoroutine(bc.AllInFinishRoundBetter());
         Engine.Run(10);
 
-        Assert.Equal(900, shortStack.money);
-        Assert.Equal(600, middle.money);
+        Assert.Equal(1200, shortStack.money);
+        Assert.Equal(700, middle.money);
         Assert.Equal(400, big.money);
-        Assert.StartsWith("Main pot is $900", Play.Buic.mainPotDetails.text);
-        Assert.StartsWith("Side pot 1 of $ 600", Play.Buic.sidePot1Details.text);
+        Assert.StartsWith("Main pot is $1,200", Play.Buic.mainPotDetails.text);
+        Assert.StartsWith("Side pot 1 of $ 700", Play.Buic.sidePot1Details.text);
     }
 }

@@ -83,6 +83,36 @@ public class TableTests
         Assert.False(buic.foldButton.interactable);
     }
 
+    [Fact]
+    public void J3_RaiseAndCallCountWhatYouHaveBetThisRound()
+    {
+        Play.NewGame(1);
+        BettingController bc = Play.Bc;
+        BettingUIController buic = Play.Buic;
+        Player you = Play.Gc.you;
+        Assert.True(Play.PlayUntil(() => Play.YourTurn() && bc.betAmtDict[you] > 0, 600));
+        int raiseTo = bc.currentBetSize + bc.minimunBet, money = you.money + bc.betAmtDict[you];
+        Scene.Press("RaiseButton");
+        Assert.Equal(raiseTo, bc.betAmtDict[you]);
+        Assert.Equal(money - raiseTo, you.money);
+
+        Assert.True(Play.PlayUntil(() => Play.YourTurn() && bc.betAmtDict[you] > 0 && bc.currentBetSize > bc.betAmtDict[you], 600));
+        Scene.Press("TurnSliderOn");
+        Assert.Equal(bc.currentBetSize + bc.minimunBet - bc.betAmtDict[you], buic.slider.minValue);
+        Scene.Press("BetSliderBackButton");
+        you.money = bc.currentBetSize;
+        int left = bc.betAmtDict[you];
+        Scene.Press("CallButton");
+        Assert.False(you.allIn);
+        Assert.Equal(left, you.money);
+
+        Assert.True(Play.PlayUntil(() => Play.YourTurn() && bc.betAmtDict[you] > 0, 600));
+        you.money = bc.currentBetSize + bc.minimunBet - bc.betAmtDict[you] - 1;
+        Scene.Press("RaiseButton");
+        Assert.True(you.allIn);
+        Assert.Equal(0, you.money);
+    }
+
     static string Table(BettingController bc)
     {
         return bc.currentPlayer.playerName + bc.playersInRound.Count + bc.bettingFinished;
@@ -111,6 +141,26 @@ public class TableTests
 
         Assert.True(Play.PlayUntil(() => Play.Gc.currentPlayers.Any(p => p.handOnTurn > 0), 600));
         Assert.Contains(Play.Gc.currentPlayers, p => p.handOnFlop > 0);
+    }
+
+    [Fact]
+    public void J4_AnOpponentGoingAllInWithTwoPairOnTheFlopPassesTheTurnOnceAndKeepsItsCards()
+    {
+        Play.NewGame(2);
+        GameController gc = Play.Gc;
+        BettingController bc = Play.Bc;
+        Assert.True(Play.PlayUntil(() => bc.bettingRound == 1 && !bc.bettingFinished && bc.currentPlayer != gc.you && bc.currentBetSize == 0, 600));
+        Player ai = bc.currentPlayer;
+        ai.cards = Play.Cards((1, 0), (5, 2));
+        gc.flop = Play.Cards((1, 1), (9, 3), (9, 2));
+        ai.money = bc.pot;
+        List<Player> turns = bc.playerListForTurns.ToList();
+        Player next = turns[(turns.IndexOf(ai) + 1) % turns.Count];
+
+        Assert.True(Play.Until(() => ai.allIn, 3));
+        Assert.Equal(Hand.TwoPair, ai.hand);
+        Assert.Equal(1, ai.cards[0].number);
+        Assert.Same(next, bc.currentPlayer);
     }
 
     [Fact]
@@ -217,8 +267,8 @@ public class TableTests
         Assert.Equal(6000, Play.TotalMoney());
     }
 
-    [Fact]
-    public void J8_HeadsUpACallAllInForLessEndsTheBettingOnce()
+    // Heads-up against a player with $30: you raise and they call all in for less.
+    static Player HeadsUpAgainstAShortStackAllIn()
     {
         Play.NewGame(6);
         GameController gc = Play.Gc;
@@ -229,18 +279,38 @@ public class TableTests
             gc.you.money += p.money;
             p.money = 0;
         }
-        other.money = 40;
-        gc.you.money -= 40;
+        other.money = 30;
+        gc.you.money -= 30;
         Scene.Press(Play.WinnerPanelOn() ? "WinnerInfoPanelNewRoundButton" : "AllInWinnerInfoPanelNewRoundButton");
         Assert.True(Play.Until(Play.YourTurn, 30));
         Scene.Press("RaiseButton");
         Assert.True(Play.Until(() => other.allIn && Play.YourTurn(), 10));
+        return other;
+    }
+
+    [Fact]
+    public void J7_FoldingToAnAllInEndsYourTurn()
+    {
+        Player other = HeadsUpAgainstAShortStackAllIn();
+        Scene.Press("FoldButton");
+        Assert.False(Play.YourTurn());
+
+        Assert.True(Play.Until(Play.WinnerPanelOn, 10));
+        Assert.Same(other, Play.Bc.winner);
+        Assert.False(Play.YourTurn());
+    }
+
+    [Fact]
+    public void J8_HeadsUpACallAllInForLessEndsTheBettingOnce()
+    {
+        Player other = HeadsUpAgainstAShortStackAllIn();
+        GameController gc = Play.Gc;
         Scene.Press("CallButton");
 
         Assert.True(Play.Until(Play.HandOver, 30));
         Engine.Run(3);
         Assert.Equal(5, gc.flop.Count + gc.turn.Count + gc.river.Count);
-        Assert.Equal(80, other.money);
+        Assert.Equal(60, other.money);
         Assert.Equal(6000, gc.you.money + other.money);
         Assert.Equal("$10 left in pot. " + gc.you.playerName + " gets their money back.", Play.Buic.moneyBackDetails.text);
     }
@@ -296,6 +366,10 @@ public class TableTests
             }
             Scene.Press(Play.WinnerPanelOn() ? "WinnerInfoPanelNewRoundButton" : "AllInWinnerInfoPanelNewRoundButton");
             Assert.True(Play.Until(() => Play.Bc.blindsPosted && !Play.HandOver(), 10));
+            if (hand == 1)
+            {
+                Assert.Same(pc.images[pc.dealer], pc.imagesList[0]);
+            }
         }
         Assert.DoesNotContain(seated[1], gc.currentPlayers);
         Assert.Same(seated[3], gc.currentPlayers[pc.dealer]);

@@ -241,10 +241,9 @@ public class OptionsController : MonoBehaviour
 
     void ToggleMusic()
     {
-        var allOn = true;
         switch (musicOn)
         {
-            case true when musicOn == allOn:
+            case true:
                 ac.music.volume = 0.6f;
                 break;
             default:

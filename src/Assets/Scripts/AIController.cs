@@ -479,7 +479,7 @@ public class AIController : MonoBehaviour
         {
             if (canReachFlush)
             {
-                int betSize = Mathf.RoundToInt((float)bc.minimunBet);
+                int betSize = Mathf.RoundToInt(bc.minimunBet);
 
                 if (betSize >= bc.currentPlayer.money)
                 {
@@ -496,7 +496,7 @@ public class AIController : MonoBehaviour
             }
             else
             {
-                int betSize = Mathf.RoundToInt((float)bc.minimunBet);
+                int betSize = Mathf.RoundToInt(bc.minimunBet);
 
                 if (betSize >= bc.currentPlayer.money)
                 {
@@ -961,7 +961,7 @@ public class AIController : MonoBehaviour
         {
             if (bc.currentBetSize == 0 && bc.currentPlayer.betThisRound == false)
             {
-                int betSize = bc.currentBetSize + Mathf.RoundToInt((float)Random.Range(bc.pot / 2, ((bc.pot / 3) * 2)));
+                int betSize = bc.currentBetSize + Mathf.RoundToInt(Random.Range(bc.pot / 2, ((bc.pot / 3) * 2)));
 
                 if (betSize >= bc.currentPlayer.money)
                 {
@@ -979,7 +979,7 @@ public class AIController : MonoBehaviour
             }
             else if (bc.currentPlayer.betThisRound == false)
             {
-                int betSize =  Mathf.RoundToInt((float)(Random.Range(bc.pot / 2, ((bc.pot / 3) * 2)) + bc.currentBetSize));
+                int betSize =  Mathf.RoundToInt(Random.Range(bc.pot / 2, ((bc.pot / 3) * 2)) + bc.currentBetSize);
 
                 if (betSize >= bc.currentPlayer.money)
                 {

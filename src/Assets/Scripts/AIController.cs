@@ -107,11 +107,11 @@ public class AIController : MonoBehaviour
             bool anyAggressiveBets = false;
             int bluffCatch = Random.Range(0, 9);
             List<int> bettingSituations = new List<int>();
-            foreach (KeyValuePair<Player, bool> zoop in bc.bettingCompleteDict)
+            foreach (KeyValuePair<Player, bool> entry in bc.bettingCompleteDict)
             {
-                if (zoop.Value)
+                if (entry.Value)
                 {
-                    if ((zoop.Key.raisedPreflop && zoop.Key.betThisRound && zoop.Key.betOnTurn) || (zoop.Key.moneyAtStartOfHand * 0.7f) < (zoop.Key.moneyAtStartOfHand - zoop.Key.money))
+                    if ((entry.Key.raisedPreflop && entry.Key.betThisRound && entry.Key.betOnTurn) || (entry.Key.moneyAtStartOfHand * 0.7f) < (entry.Key.moneyAtStartOfHand - entry.Key.money))
                     {
                         anyAggressiveBets = true;                   
                     }                  
@@ -621,15 +621,15 @@ public class AIController : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            int zoop = 0;
+            int suitCount = 0;
             foreach (CardData card in gc.flop)
             {
                 if(card.suit == i)
                 {
-                    zoop++;
+                    suitCount++;
                 }
             }
-            if(zoop == 2 || zoop == 3)
+            if(suitCount == 2 || suitCount == 3)
             {
                 canReachFlush = true;
             }
@@ -734,15 +734,15 @@ public class AIController : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            int zoop = 0;
+            int suitCount = 0;
             foreach (CardData card in gc.flop)
             {
                 if (card.suit == i)
                 {
-                    zoop++;
+                    suitCount++;
                 }
             }
-            if (zoop == 2 || zoop == 3)
+            if (suitCount == 2 || suitCount == 3)
             {
                 canReachFlush = true;
             }
@@ -1173,19 +1173,19 @@ public class AIController : MonoBehaviour
     public float CalculateOutOdds()
     {
         cc.Test();
-        float player1OutsAmount = 0;
+        float outOdds = 0;
 
         switch (bc.bettingRound)
         {
             case 1:
-                player1OutsAmount = oc.CalculateOuts() * 4;
+                outOdds = oc.CalculateOuts() * 4;
                 break;
             case 2:
-                player1OutsAmount = oc.CalculateOuts() * 2;
+                outOdds = oc.CalculateOuts() * 2;
                 break;
         }      
 
-        return player1OutsAmount;
+        return outOdds;
     }
 
     public bool DecideWhetherToCall()

@@ -269,18 +269,18 @@ public class OutCalculator : MonoBehaviour
                 }
             }
         }
-        int yes = 0;
+        int sameSuitCount = 0;
         for (int i = 0; i < 4; i++)
         {
-            yes = 0;
+            sameSuitCount = 0;
             foreach (CardData j in sevencards)
             {
                 if (j.suit == i)
                 {
-                    yes++;
+                    sameSuitCount++;
                 }
             }
-            if(yes == 4)
+            if(sameSuitCount == 4)
             {
                 bestOut =Outs.flushDraw;              
                 int outsout = noOfOutsDict[bestOut];

@@ -760,7 +760,7 @@ public class CardController : MonoBehaviour
                     }
                 }
 
-                int newInt = 0;
+                int pairNo = 0;
                 foreach (var item in numberInHands)
                 {
                     for (int i = 0; i < item.Count; i++)
@@ -773,7 +773,7 @@ public class CardController : MonoBehaviour
                     {
                         if (item[i] == item[i - 1])
                         {
-                            newInt = item[i];
+                            pairNo = item[i];
                         }
                     }
                 }
@@ -783,7 +783,7 @@ public class CardController : MonoBehaviour
                     int count = 0;
                     for (int i = 0; i < item.Count; i++)
                     {
-                        if (item[i].number == newInt) { count++; }
+                        if (item[i].number == pairNo) { count++; }
                     }
                     if (count == 2)
                     {
@@ -916,7 +916,7 @@ public class CardController : MonoBehaviour
                 }
                 
 
-                int newInt2 = 0;
+                int threeOfAKindNo = 0;
                 foreach (var item in numberInHands)
                 {
                     for (int i = 0; i < item.Count; i++)
@@ -933,7 +933,7 @@ public class CardController : MonoBehaviour
                                 count++;
                                 if (count > 2)
                                 {
-                                    newInt2 = item[i];
+                                    threeOfAKindNo = item[i];
                                 }
                             }
                         }
@@ -945,7 +945,7 @@ public class CardController : MonoBehaviour
                     int count = 0;
                     for (int i = 0; i < item.Count; i++)
                     {
-                        if (item[i].number == newInt2) { count++; }
+                        if (item[i].number == threeOfAKindNo) { count++; }
                     }
                     if (count == 3)
                     {
@@ -978,7 +978,7 @@ public class CardController : MonoBehaviour
                 }
                    
 
-                int newInt3 = 0;
+                int fourOfAKindNo = 0;
                 foreach (var item in numberInHands)
                 {
                     for (int i = 0; i < item.Count; i++)
@@ -995,7 +995,7 @@ public class CardController : MonoBehaviour
                                 count++;
                                 if (count > 3)
                                 {
-                                    newInt3 = item[i];
+                                    fourOfAKindNo = item[i];
                                 }
                             }
 
@@ -1008,7 +1008,7 @@ public class CardController : MonoBehaviour
                     int count = 0;
                     for (int i = 0; i < item.Count; i++)
                     {
-                        if (item[i].number == newInt3) { count++; }
+                        if (item[i].number == fourOfAKindNo) { count++; }
                     }
                     if (count == 4)
                     {
@@ -1601,7 +1601,7 @@ public class CardController : MonoBehaviour
                     }
 
 
-                    int newInt = 0;
+                    int pairNo = 0;
                     foreach (var item in listOfList)
                     {
                         for (int i = 0; i < item.Count; i++)
@@ -1614,7 +1614,7 @@ public class CardController : MonoBehaviour
                         {
                             if (item[i] == item[i - 1])
                             {
-                                if(item[i] > newInt) { newInt = item[i];  }
+                                if(item[i] > pairNo) { pairNo = item[i];  }
                                 
                             }
                         }
@@ -1627,7 +1627,7 @@ public class CardController : MonoBehaviour
                         int count = 0;
                         for (int i = 0; i < item.Count; i++)
                         {
-                            if (item[i].number == newInt) { count++; }
+                            if (item[i].number == pairNo) { count++; }
                         }
                         if (count == 2)
                         {
@@ -1709,7 +1709,7 @@ public class CardController : MonoBehaviour
                     List<int> winningNos = new List<int>();
                     List<List<int>> pairsOfWins = new List<List<int>>();
 
-                    int newInts = 0;
+                    int topPairNo = 0;
                     foreach (var item in listOfList)
                     {
                         for (int i = 0; i < item.Count; i++)
@@ -1722,9 +1722,9 @@ public class CardController : MonoBehaviour
                         {
                             if (item[i] == item[i - 1])
                             {
-                                if (item[i] > newInts)
+                                if (item[i] > topPairNo)
                                 {
-                                    newInts = item[i];
+                                    topPairNo = item[i];
                                 }
                             }
                         }
@@ -1736,7 +1736,7 @@ public class CardController : MonoBehaviour
                         int countingDuplicates = 0;
                         for (int i = 0; i < item.Count; i++)
                         {
-                            if (item[i] == newInts)
+                            if (item[i] == topPairNo)
                             {
                                 countingDuplicates++;
                             }
@@ -1808,7 +1808,7 @@ public class CardController : MonoBehaviour
                         {
                             if (item[i] == item[i + 1])
                             {
-                                if (item[i] != newInts)
+                                if (item[i] != topPairNo)
                                 {
                                     lowestPair = item[i];
                                     break;
@@ -1924,7 +1924,7 @@ public class CardController : MonoBehaviour
 
                     foreach (var item in highestSingle)
                     {
-                        if (item != newInts && item != highestPair)
+                        if (item != topPairNo && item != highestPair)
                         {
                             winningSingles.Add(item);
                         }
@@ -2034,7 +2034,7 @@ public class CardController : MonoBehaviour
                     }
                     
 
-                    int newInt2 = 0;
+                    int threeOfAKindNo = 0;
                     foreach (var item in listOfList)
                     {
                         for (int i = 0; i < item.Count; i++)
@@ -2051,7 +2051,7 @@ public class CardController : MonoBehaviour
                                     count++;
                                     if (count > 2)
                                     {
-                                        newInt2 = item[i];
+                                        threeOfAKindNo = item[i];
                                     }
                                 }
                             }
@@ -2065,7 +2065,7 @@ public class CardController : MonoBehaviour
                         int count = 0;
                         for (int i = 0; i < item.Count; i++)
                         {
-                            if (item[i].number == newInt2) { count++; }
+                            if (item[i].number == threeOfAKindNo) { count++; }
                         }
                         if (count == 3)
                         {
@@ -2462,7 +2462,7 @@ public class CardController : MonoBehaviour
                     }
                    
 
-                    int newInt3 = 0;
+                    int fourOfAKindNo = 0;
                     foreach (var item in listOfList)
                     {
                         for (int i = 0; i < item.Count; i++)
@@ -2479,7 +2479,7 @@ public class CardController : MonoBehaviour
                                     count++;
                                     if (count > 3)
                                     {
-                                        newInt3 = item[i];
+                                        fourOfAKindNo = item[i];
                                     }
                                 }
 
@@ -2492,7 +2492,7 @@ public class CardController : MonoBehaviour
                         int count = 0;
                         for (int i = 0; i < item.Count; i++)
                         {
-                            if (item[i].number == newInt3) { count++; }
+                            if (item[i].number == fourOfAKindNo) { count++; }
                         }
                         if (count == 4)
                         {

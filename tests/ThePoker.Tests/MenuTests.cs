@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J1_MenuTitleAndButtonsMoveOnScreen()
+    public void MenuTitleAndButtonsMoveOnScreen()
     {
         Play.Load(1);
         MainMenuController mmc = Scene.Get<MainMenuController>();
@@ -22,7 +22,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J13_MenuOptionsTurnMusicAndVibrationOffAndGoBack()
+    public void MenuOptionsTurnMusicAndVibrationOffAndGoBack()
     {
         Play.Load(1);
         OptionsController oc = Scene.Get<OptionsController>();
@@ -51,7 +51,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J15_HowToPlayShowsTheHandsPanelAndGoesBack()
+    public void HowToPlayShowsTheHandsPanelAndGoesBack()
     {
         Play.Load(1);
         HowToPlayController htpc = Scene.Get<HowToPlayController>();
@@ -78,7 +78,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J16_QuitEndsTheProgram()
+    public void QuitEndsTheProgram()
     {
         Play.Load(1);
         bool quit = false;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: ranking hands, choosing the winner, preflop odds, outs and pots.
+// The rules the game rests on: ranking hands, choosing the winner, preflop odds, outs and pots.
 public class RuleTests
 {
     const int Spades = 0, Hearts = 1, Diamonds = 2, Clubs = 3;

@@ -20,7 +20,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J2_NewGameSeatsSixPlayersDealsAndPostsBlinds()
+    public void NewGameSeatsSixPlayersDealsAndPostsBlinds()
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
@@ -44,7 +44,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J3_YourTurnCallRaiseWithTheSliderAndCheckOrBet()
+    public void YourTurnCallRaiseWithTheSliderAndCheckOrBet()
     {
         Play.NewGame(1);
         BettingController bc = Play.Bc;
@@ -84,7 +84,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J3_RaiseAndCallCountWhatYouHaveBetThisRound()
+    public void RaiseAndCallCountWhatYouHaveBetThisRound()
     {
         Play.NewGame(1);
         BettingController bc = Play.Bc;
@@ -119,7 +119,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J4_OpponentsEachDecideAfterAPause()
+    public void OpponentsEachDecideAfterAPause()
     {
         Play.NewGame(2);
         BettingController bc = Play.Bc;
@@ -144,7 +144,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J4_AnOpponentGoingAllInWithTwoPairOnTheFlopPassesTheTurnOnceAndKeepsItsCards()
+    public void AnOpponentGoingAllInWithTwoPairOnTheFlopPassesTheTurnOnceAndKeepsItsCards()
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
@@ -164,7 +164,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J5_TheBoardIsDealtAndShownAfterEachBettingRound()
+    public void TheBoardIsDealtAndShownAfterEachBettingRound()
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
@@ -186,7 +186,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J6_ShowdownShowsTheWinningHandAndPaysThePot()
+    public void ShowdownShowsTheWinningHandAndPaysThePot()
     {
         Play.NewGame(2);
         BettingController bc = Play.Bc;
@@ -204,7 +204,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J6_ATieAtShowdownSplitsThePot()
+    public void ATieAtShowdownSplitsThePot()
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
@@ -230,7 +230,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J7_WhenEveryoneElseFoldsTheLastPlayerWinsThePot()
+    public void WhenEveryoneElseFoldsTheLastPlayerWinsThePot()
     {
         Play.NewGame(2);
         BettingController bc = Play.Bc;
@@ -251,7 +251,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J8_AllInDealsTheBoardAndPaysEachPot()
+    public void AllInDealsTheBoardAndPaysEachPot()
     {
         Play.NewGame(2);
         Assert.True(Play.Until(Play.YourTurn, 30));
@@ -289,7 +289,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J7_FoldingToAnAllInEndsYourTurn()
+    public void FoldingToAnAllInEndsYourTurn()
     {
         Player other = HeadsUpAgainstAShortStackAllIn();
         Scene.Press("FoldButton");
@@ -301,7 +301,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J8_HeadsUpACallAllInForLessEndsTheBettingOnce()
+    public void HeadsUpACallAllInForLessEndsTheBettingOnce()
     {
         Player other = HeadsUpAgainstAShortStackAllIn();
         GameController gc = Play.Gc;
@@ -316,7 +316,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J9_NextHandMovesTheDealerAndTakesOutPlayersWithNoMoney()
+    public void NextHandMovesTheDealerAndTakesOutPlayersWithNoMoney()
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
@@ -350,7 +350,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J9_WhenAPlayerBeforeTheDealerIsOutTheButtonMovesToTheNextPlayer()
+    public void WhenAPlayerBeforeTheDealerIsOutTheButtonMovesToTheNextPlayer()
     {
         Play.NewGame(1);
         GameController gc = Play.Gc;
@@ -376,7 +376,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J10_GameOverShowsTheWinnerOrTheLoserScreen()
+    public void GameOverShowsTheWinnerOrTheLoserScreen()
     {
         Play.NewGame(2);
         GameController gc = Play.Gc;
@@ -405,7 +405,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J11_WhenYourTimerIsFullYouFold()
+    public void WhenYourTimerIsFullYouFold()
     {
         Play.NewGame(2);
         Assert.True(Play.Until(Play.YourTurn, 30));
@@ -419,7 +419,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J12_BlindsRiseEveryFifteenMinutes()
+    public void BlindsRiseEveryFifteenMinutes()
     {
         Play.NewGame(2);
         Engine.Run(14 * 60);
@@ -432,7 +432,7 @@ public class TableTests
     }
 
     [Fact]
-    public void J14_GameOptionsPauseAndExitToTheMenu()
+    public void GameOptionsPauseAndExitToTheMenu()
     {
         Play.NewGame(2);
         OptionsController oc = Scene.Get<OptionsController>();

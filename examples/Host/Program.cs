@@ -9,10 +9,10 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        int seed = Array.IndexOf(args, "--seed");
-        if (seed >= 0)
+        int seedIndex = Array.IndexOf(args, "--seed");
+        if (seedIndex >= 0)
         {
-            UnityEngine.Random.InitState(int.Parse(args[seed + 1]));
+            UnityEngine.Random.InitState(int.Parse(args[seedIndex + 1]));
         }
         bool quit = false;
         Application.quitting += () => quit = true;
